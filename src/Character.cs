@@ -85,7 +85,7 @@ public class Character : MonoBehaviour {
 		} else if (name == "Body Front") {
 			return new Rect (20, 0, 8, 8);
 		} else if (name == "Body Top") {
-			return new Rect (20, 12, 8, 8);
+			return new Rect (20, 12, 8, 4);
 		} else if (name == "Body Left") {
 			return new Rect (28, 0, 4, 8);
 		} else if (name == "Body Right") {
@@ -93,7 +93,7 @@ public class Character : MonoBehaviour {
 		} else if (name == "Body Back") {
 			return new Rect (32, 0, 8, 8);
 		} else if (name == "Body Bottom") {
-			return new Rect (28, 12, 8, 8);
+			return new Rect (28, 12, 8, 4);
 		} else {
 			// A zero-size rect marks an unknown part.
 			return new Rect (0,0,0,0);
