@@ -11,13 +11,12 @@ public class CasualTurn : MonoBehaviour {
 		InvokeRepeating ("Turn", delay, delay);
 	}
 
-	/// <summary>
-	/// turnChance plays no part here; every call turns.
-	/// </summary>
 	void Turn() {
-		int[] sign = {-1, +1};
-		int signal = sign [Random.Range (0, sign.Length)];
-		transform.Rotate (0, signal * 90, 0);
+		if (Random.Range(0.0f, 1.0f) < turnChance) {
+			int[] sign = {-1, +1};
+			int signal = sign [Random.Range (0, sign.Length)];
+			transform.Rotate (0, signal * 90, 0);
+		}
 	}
 
 }

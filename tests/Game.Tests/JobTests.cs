@@ -214,6 +214,20 @@ public class MotionTests : SceneTest {
 	}
 
 	[Fact]
+	public void HopperTurnsOnlyByChance() {
+		CasualTurn turn = Find<CasualTurn>("Hopper");
+		turn.turnChance = 0;
+		Engine.Run(4.6f); // ticks at 1.52, 3.02 and 4.52 s
+		Assert.Equal(0, turn.transform.eulerAngles.y);
+		turn.turnChance = 1;
+		for (int tick = 0; tick < 3; tick++) {
+			float y = turn.transform.eulerAngles.y;
+			Engine.Run(turn.delay);
+			Assert.Equal(90, Math.Abs(turn.transform.eulerAngles.y - y));
+		}
+	}
+
+	[Fact]
 	public void SliderSpinnerTogglersAndSpawnerRunOnTime() {
 		Togglers togglers = Find<Togglers>("Togglers");
 		Engine.Run(0.98f); // 1 s
