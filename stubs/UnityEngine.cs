@@ -453,6 +453,13 @@ namespace UnityEngine {
 	public struct Material {
 		public Texture2D mainTexture;
 		public Color color;
+
+		/// <summary>
+		/// The colour, and the main texture's size and bottom-left pixel.
+		/// </summary>
+		public override string ToString() {
+			return color + (mainTexture == null ? "" : ", texture " + mainTexture.width + "x" + mainTexture.height + " from " + mainTexture.GetPixels(0, 0, 1, 1)[0]);
+		}
 	}
 
 	public class MeshRenderer : Component {

@@ -133,7 +133,7 @@ public class MineScene {
 	}
 
 	/// <summary>
-	/// Commands: wait SECONDS, send OBJECT METHOD [ARG], show [OBJECT].
+	/// Commands: wait SECONDS, send OBJECT METHOD [ARG], show [OBJECT], where OBJECT is the rest of the line.
 	/// </summary>
 	public static void Main() {
 		Build ();
@@ -141,6 +141,9 @@ public class MineScene {
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			string[] w = line.Split (' ', 4, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length > 1 && w [0] == "show") {
+				w = new string[] { "show", line.Substring (line.IndexOf ("show") + 4).Trim () };
+			}
 			GameObject target = w.Length > 1 ? GameObject.Find (w [1]) : null;
 			float seconds;
 			int number;
@@ -175,8 +178,9 @@ public class MineScene {
 		}
 		Text text = t.GetComponent<Text> ();
 		TextMesh mesh = t.GetComponent<TextMesh> ();
+		MeshRenderer renderer = t.GetComponent<MeshRenderer> ();
 		string shown = text != null ? text.text : (mesh != null ? mesh.text : null);
-		Console.WriteLine (indent + t.name + " " + t.position + (shown == null ? "" : " \"" + shown + "\""));
+		Console.WriteLine (indent + t.name + " " + t.position + (shown == null ? "" : " \"" + shown + "\"") + (renderer == null ? "" : " material " + renderer.material));
 		foreach (Component c in fields ? t.gameObject.GetComponents<Component> () : new Component[0]) {
 			foreach (FieldInfo f in c.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public)) {
 				Console.WriteLine (indent + "  " + c.GetType ().Name + "." + f.Name + " = " + Value (f.GetValue (c)));
