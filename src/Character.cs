@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using View;
 
 /// <summary>
@@ -9,6 +10,8 @@ public class Character : MonoBehaviour {
 
 	public Texture2D skin;
 	public Texture2D defaultSkin;
+
+	Dictionary<MeshRenderer, Texture2D> partTextures = new Dictionary<MeshRenderer, Texture2D> ();
 
     public void Start() {
 		ReloadSkin ();
@@ -56,6 +59,11 @@ public class Character : MonoBehaviour {
 			// becomes 64x64.
 			TextureScale.Point (partTexture, ((int)partRect.width)*8, ((int)partRect.height)*8);
 			mr.material.mainTexture = partTexture;
+			// The texture cut from the previous skin is released.
+			if (partTextures.ContainsKey (mr)) {
+				Destroy (partTextures [mr]);
+			}
+			partTextures [mr] = partTexture;
 		}
 	}
 

@@ -77,6 +77,7 @@ public class RanksScrollerController : MonoBehaviour, IEnhancedScrollerDelegate
 			// On error the cleared list stays empty.
 			print (www.error);
 		}
+		www.Dispose ();
 	}
 
 	public int GetNumberOfCells(EnhancedScroller scroller)

@@ -170,9 +170,13 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Takes the object and its children out of the scene at once, with their invokes.
+		/// Takes the object and its children out of the scene at once, with their invokes; other
+		/// objects, such as textures, are left to the garbage collector.
 		/// </summary>
 		public static void Destroy(Object obj) {
+			if (!(obj is GameObject)) {
+				return;
+			}
 			Transform t = ((GameObject)obj).transform;
 			(t.parent == null ? Engine.roots : t.parent.children).Remove(t);
 			Engine.invokes.RemoveAll(i => !Engine.InScene(i.target.transform));
@@ -581,7 +585,7 @@ namespace UnityEngine {
 	/// <summary>
 	/// Downloads in its constructor, so it is done when a coroutine yields it.
 	/// </summary>
-	public class WWW {
+	public class WWW : IDisposable {
 		public string text;
 		public string error;
 
@@ -597,6 +601,12 @@ namespace UnityEngine {
 
 		public static string EscapeURL(string s) {
 			return Uri.EscapeDataString(s);
+		}
+
+		/// <summary>
+		/// The request holds nothing once answered: its client is disposed in the constructor.
+		/// </summary>
+		public void Dispose() {
 		}
 	}
 }
