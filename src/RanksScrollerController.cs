@@ -53,20 +53,20 @@ public class RanksScrollerController : MonoBehaviour, IEnhancedScrollerDelegate
 			// Rank of the player's own row; stays zero if no entry is flagged as you.
 			int YouAt = 0;
 			foreach (JSONObject item in playersField.list) {
-				int r = (int)item.GetField ("rank").n;
-				string n = item.GetField ("name").str;
-				int s = (int)item.GetField ("score").n;
-				bool y = item.GetField ("you").b;
-				int k = (int)item.GetField ("skin_id").n;
-				if (y == true) {
-					YouAt = r;
+				int rank = (int)item.GetField ("rank").n;
+				string playerName = item.GetField ("name").str;
+				int score = (int)item.GetField ("score").n;
+				bool you = item.GetField ("you").b;
+				int skinId = (int)item.GetField ("skin_id").n;
+				if (you == true) {
+					YouAt = rank;
 				}
 				ranksData.Add(new RankData {
-					rank = r,
-					skinId = k,
-					name = n,
-					score = s,
-					me = y
+					rank = rank,
+					skinId = skinId,
+					name = playerName,
+					score = score,
+					me = you
 				});
 			}
 
