@@ -44,7 +44,7 @@ public class CharacterMover : MonoBehaviour {
 		miningMovementOn = true;
 		directionBeforeMining = direction;
 		direction = DIR_SOUTH;
-		SyncRotaionWithDirection ();
+		SyncRotationWithDirection ();
 	}
 
 	/// <summary>
@@ -94,7 +94,7 @@ public class CharacterMover : MonoBehaviour {
 	void ResumeMovementRoutine() {
 		miningMovementOn = false;
 		direction = directionBeforeMining;
-		SyncRotaionWithDirection ();
+		SyncRotationWithDirection ();
 	}
 
     void Move() {
@@ -107,7 +107,7 @@ public class CharacterMover : MonoBehaviour {
 	void RandomDirection() {
 		int[] array = {DIR_NORTH, DIR_SOUTH, DIR_EAST, DIR_WEST};
 		direction = array [Random.Range (0, array.Length)];
-		SyncRotaionWithDirection ();
+		SyncRotationWithDirection ();
 	}
 
 	/// <summary>
@@ -137,14 +137,14 @@ public class CharacterMover : MonoBehaviour {
         } else if (direction == DIR_WEST) {
             direction = DIR_EAST;
         }
-        SyncRotaionWithDirection();
+        SyncRotationWithDirection();
         needToFlip = false;
     }
 
     /// <summary>
     /// Yaw angles match the diagonal move vectors, e.g. north faces 315 for (-1,0,1).
     /// </summary>
-    void SyncRotaionWithDirection() {
+    void SyncRotationWithDirection() {
         if (direction == DIR_NORTH) {
             transform.eulerAngles = new Vector3(0, 315, 0);
         } else if (direction == DIR_SOUTH) {

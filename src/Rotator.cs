@@ -12,7 +12,7 @@ public class Rotator : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// deltaTime scaling makes the speeds degrees per second.
-		float multipler = Time.deltaTime;
-		transform.Rotate (xSpeed * multipler, ySpeed * multipler, zSpeed * multipler);
+		float multiplier = Time.deltaTime;
+		transform.Rotate (xSpeed * multiplier, ySpeed * multiplier, zSpeed * multiplier);
 	}
 }
