@@ -19,9 +19,9 @@ public class Tool : MonoBehaviour {
 	public string DescriptionNextLevel() {
 		if (typeDpc) {
 			// Reward is shown per level, not as the running total.
-			return "+ " + PrettyNumber.Prettify(rewardPerLevelString.ToString()) + " DPC / LV   &   Level Up Faster.";
+			return "+ " + PrettyNumber.Prettify(rewardPerLevelString) + " DPC / LV   &   Level Up Faster.";
 		} else if (typeDps) {
-			return "+ " + PrettyNumber.Prettify(rewardPerLevelString.ToString()) + " DPS / LV";
+			return "+ " + PrettyNumber.Prettify(rewardPerLevelString) + " DPS / LV";
 		} else {
 			return "";
 		}
@@ -39,13 +39,11 @@ public class Tool : MonoBehaviour {
 	/// Level zero yields zero reward.
 	/// </summary>
 	public BigInteger RewardThisLevel() {
-		BigInteger reward = RewardPerLevel () * level;
-		return reward;
+		return RewardPerLevel () * level;
 	}
 
 	public BigInteger RewardNextLevel() {
-		BigInteger reward = RewardPerLevel () * NextLevel ();
-		return reward;
+		return RewardPerLevel () * NextLevel ();
 	}
 
 	public BigInteger CostFactor() {

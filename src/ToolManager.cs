@@ -171,8 +171,7 @@ public class ToolManager : MonoBehaviour {
 	}
 
 	bool EnoughDiamondsToPurchase(Tool tool) {
-		BigInteger myDiamonds = GameManager.instance.diamonds;
-		return myDiamonds >= tool.CostNextLevel ();
+		return GameManager.instance.diamonds >= tool.CostNextLevel ();
 	}
 
 }
