@@ -1,5 +1,4 @@
 using UnityEngine;
-using ScottGarland;
 
 /// <summary>
 /// Decides which tools the shop offers.
@@ -17,6 +16,6 @@ public class ProgressManager : MonoBehaviour {
 	/// </summary>
 	public bool ToolAvailable(string id) {
 		Tool tool = ToolManager.instance.GetToolById (id);
-		return tool.level > (BigInteger) 0 || tool == ToolManager.instance.GetNextUnlockedTool ();
+		return tool.level > ToolManager.DEFAULT_LV || tool == ToolManager.instance.GetNextUnlockedTool ();
 	}
 }

@@ -121,7 +121,7 @@ public class ToolManager : MonoBehaviour {
 	void RefreshToolsVisibility() {
 		foreach (Tool t in tools) {
 			// Tools at level zero are hidden; bought tools are shown.
-			t.gameObject.SetActive (t.level > (BigInteger) 0);
+			t.gameObject.SetActive (t.level > DEFAULT_LV);
 		}
 	}
 
